@@ -1,0 +1,17 @@
+using UnityEngine;
+
+[AddComponentMenu("Image Effects/Displacement/Twirl")]
+[ExecuteInEditMode]
+public class TwirlEffect : ImageEffectBase  {
+
+	public Vector2 radius = new Vector2(0.3f, 0.3f);
+	public float angle = 50.0f;
+	public Vector2 center = new Vector2(0.5f, 0.5f);
+
+	// Called by camera to apply image effect
+	void OnRenderImage (RenderTexture source, RenderTexture destination){
+		// Same distortion call as VortexEffect; only the default radius differs.
+		ImageEffects.RenderDistortion (material, source, destination, angle, center, radius);
+	}
+
+}
