@@ -429,7 +429,7 @@ public static class SystemInfo {
 public static class Engine {
 	public static List<(string name, Action build)> levels = new List<(string, Action)>();
 	public static List<GameObject> scene = new List<GameObject>();
-	public static int frame;
+	public static int frame, loads;
 	public static double clock;
 	internal static int? pending;
 	internal static List<Object> doomed = new List<Object>();
@@ -439,6 +439,7 @@ public static class Engine {
 		foreach (var g in scene.ToList()) Kill(g);
 		scene.Clear();
 		Application.loadedLevel = index;
+		loads++;
 		levels[index].build();
 	}
 

@@ -2,32 +2,19 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class ImageEffectTests {
-	static GameObject Camera(bool supported, Shader grayShader) {
-		Engine.scene.Clear();
-		SystemInfo.supportsImageEffects = supported;
-		var cam = new GameObject("Main Camera");
-		cam.AddComponent<Camera>();
-		cam.AddComponent<SepiaToneEffect>().shader = new Shader { name = "Sepia" };
-		var ramp = new Texture { name = "ramp" };
-		cam.AddComponent<ColorCorrectionEffect>().shader = new Shader { name = "ColorRamp" };
-		cam.GetComponent<ColorCorrectionEffect>().textureRamp = ramp;
-		var gray = cam.AddComponent<GrayscaleEffect>();
-		gray.shader = grayShader;
-		gray.textureRamp = ramp;
-		gray.rampOffset = 0.25f;
-		cam.AddComponent<TwirlEffect>().shader = new Shader { name = "Twirl" };
-		cam.AddComponent<VortexEffect>().shader = new Shader { name = "Vortex" };
+	static Camera MainCamera() {
+		var cam = Play.Get<Camera>("Main Camera");
+		cam.enabled = true;
 		return cam;
 	}
 
 	[Fact]
 	public void EachEffectBlitsThroughItsShaderWithItsProperties() {
-		var cam = Camera(true, new Shader { name = "Grayscale" });
+		Play.Level("game");
+		Play.Get<GrayscaleEffect>("Main Camera").rampOffset = 0.25f;
+		var blits = MainCamera().blits;
 		Engine.Frame();
-		var blits = cam.camera.blits;
 		Assert.Equal(new[] { "Sepia", "ColorRamp", "Grayscale", "Twirl", "Vortex" }, blits.Select(b => b.material.shader.name));
 		Assert.Equal("ramp", blits[1].properties["_RampTex"].ToString());
 		Assert.Equal(0.25f, blits[2].properties["_RampOffset"]);
@@ -39,15 +26,18 @@ public class ImageEffectTests {
 
 	[Fact]
 	public void AnEffectTurnsItselfOffWithoutShaderOrSupport() {
-		var cam = Camera(true, null);
+		Play.Level("game");
+		Play.Get<GrayscaleEffect>("Main Camera").shader = null;
+		var cam = MainCamera();
 		Engine.Frame();
-		Assert.False(cam.GetComponent<GrayscaleEffect>().enabled);
-		Assert.Equal(4, cam.camera.blits.Count);
+		Assert.False(Play.Get<GrayscaleEffect>("Main Camera").enabled);
+		Assert.Equal(4, cam.blits.Count);
 
-		cam = Camera(false, new Shader { name = "Grayscale" });
+		Play.Level("game");
+		SystemInfo.supportsImageEffects = false;
+		cam = MainCamera();
 		Engine.Frame();
-		Assert.Empty(cam.camera.blits);
-		Assert.False(cam.GetComponent<SepiaToneEffect>().enabled);
-		SystemInfo.supportsImageEffects = true;
+		Assert.Empty(cam.blits);
+		Assert.False(Play.Get<SepiaToneEffect>("Main Camera").enabled);
 	}
 }
