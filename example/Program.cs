@@ -65,9 +65,9 @@ public static class Example {
 			var player = GameObject.FindWithTag("Player");
 			var other = Engine.scene.FirstOrDefault(o => o.tag == rest && o.activeInHierarchy && o.collider);
 			if (player == null || other == null) { Console.WriteLine("no active Player and " + rest + " collider"); break; }
+			Console.WriteLine(player.name + " enters " + other.name + " of " + other.transform.parent.name);
 			player.SendMessage("OnTriggerEnter", other.collider);
 			Engine.Frame();
-			Console.WriteLine(player.name + " entered " + other.name + " of " + other.transform.parent.name);
 			break;
 		case "send": {
 			var (target, words) = Named(w);

@@ -499,6 +499,10 @@ public class Menu : MonoBehaviour {
 		
 		player.gameObject.SendMessage("PlayerMove");
 		
+		holder.gameObject.SendMessage("NotDead");
+		
+		scorehandler.gameObject.SendMessage("ShowInGame");
+		
 		// The holder is enabled only after PlayerMove has been sent, so it does not become active
 		// until the run has begun.
 		holder.gameObject.active = true;
@@ -524,7 +528,7 @@ public class Menu : MonoBehaviour {
 	/// Replays the intro camera for 4 seconds, then hands off to the main camera and restarts the
 	/// run, mirroring WhilePlayerMoving.
 	/// </summary>
-	IEnumerator RestartPlayer()
+	IEnumerator RestartPlayer1()
 	{
 	
 	
@@ -536,8 +540,8 @@ public class Menu : MonoBehaviour {
 	cameramain.GetComponent<SmoothChanged>().enabled = false;
 		
 		
-		// Clears the dead flag on finaltesting before the intro plays again.
-		holder.GetComponent<finaltesting>().dead = false;
+		// Clears the dead flag on newholder before the intro plays again.
+		holder.GetComponent<newholder>().dead = false;
 		
 		
 		camera1.camera.enabled = true;
@@ -574,6 +578,8 @@ public class Menu : MonoBehaviour {
 		cameramain.GetComponent<SmoothFollow>().enabled = false;
 		
 		player.gameObject.SendMessage("PlayerMove");
+		
+		scorehandler.gameObject.SendMessage("ShowInGame");
 		
 		
 		yield return new WaitForSeconds(1f);

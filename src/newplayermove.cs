@@ -47,22 +47,13 @@ public class newplayermove : MonoBehaviour {
 				moveDirection = transform.TransformDirection(moveDirection);
 				moveDirection *= speed;
 				if(Input.GetKeyDown(KeyCode.LeftArrow)){
-					animation.CrossFade("Robot_jump");
-					animation.CrossFadeQueued("Robot_run");
-					rigidbody.AddForce(Vector3.up * 250);
+					SwipeLeft();
 				}
 				if(Input.GetKeyDown(KeyCode.RightArrow)){
-					animation.CrossFade("Robot_jump");
-					animation.CrossFadeQueued("Robot_run");
-					rigidbody.AddForce(Vector3.up * 250);
+					SwipeLeft();
 				}
 				if(Input.GetKeyDown(KeyCode.DownArrow)){
-					// Slide shrinks the capsule to height 1. Resetheight restores height 2.5 and
-					// centre 1.03 after 0.9 s.
-					gameObject.GetComponent<CapsuleCollider>().height = 1.0f;
-					gameObject.GetComponent<CapsuleCollider>().center = new Vector3(0,0.28f,0);
-					animation.CrossFade("Robot_skid");
-					StartCoroutine("Resetheight");
+					SwipeDown();
 				}
 				
 			}
@@ -145,6 +136,26 @@ void AddRigidbody(){
 		rigidbody.constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ;
 	}
 }
+/// <summary>
+/// The jump of the left and right keys, also sent by the holder on up and on each lane change.
+/// </summary>
+void SwipeLeft(){
+	if(inair == false && rigidactive == true){
+		animation.CrossFade("Robot_jump");
+		animation.CrossFadeQueued("Robot_run");
+		rigidbody.AddForce(Vector3.up * 250);
+	}
+}
+void SwipeDown(){
+	if(inair == false && rigidactive == true){
+		// Slide shrinks the capsule to height 1. Resetheight restores height 2.5 and
+		// centre 1.03 after 0.9 s.
+		gameObject.GetComponent<CapsuleCollider>().height = 1.0f;
+		gameObject.GetComponent<CapsuleCollider>().center = new Vector3(0,0.28f,0);
+		animation.CrossFade("Robot_skid");
+		StartCoroutine("Resetheight");
+	}
+}
 IEnumerator Resetheight(){
 	yield return new WaitForSeconds(0.9f);
 	animation.CrossFadeQueued("Robot_run");
@@ -157,6 +168,22 @@ void PlayerMove(){
 	// Timer first fires after 1 s and then every second, so time counts whole seconds of running.
 	InvokeRepeating("Timer",1.0f,1.0f);
 
+}
+/// <summary>
+/// Run again: the run stops here, and Menu's PlayerMove starts it once more.
+/// </summary>
+void RestartPlayer1(){
+	holdermove = false;
+	CancelInvoke("Timer");
+}
+/// <summary>
+/// true: a life was spent and the run goes on; false: the countdown ran out and the game is over.
+/// </summary>
+void LivesCheck(bool spent){
+	if(spent)
+		holder.SendMessage("PlayerRestart");
+	else
+		GameObject.Find("ScoreHandler").SendMessage("ShowHighScore");
 }
 
 void OnTriggerEnter(Collider other){
@@ -188,6 +215,7 @@ void OnTriggerEnter(Collider other){
 	
 	if(other.collider.tag == "coin"){
 		Destroy(other.gameObject);
+		GameObject.Find("ScoreHandler").SendMessage("AddScore");
 	}
 
 }
