@@ -3,7 +3,7 @@
 using System;
 using UnityEngine;
 
-public enum GPGLeaderboardTimeScope { Unknown, Today, ThisWeek, AllTime }
+public enum GPGLeaderboardTimeScope { AllTime }
 
 public static class GPGManager {
 	public static event Action<string> authenticationSucceededEvent;

@@ -38,7 +38,6 @@ public struct Vector4 {
 // Rotations are kept as Euler angles: nothing here composes them.
 public struct Quaternion {
 	public Vector3 eulerAngles;
-	public static readonly Quaternion identity = new Quaternion();
 }
 
 public struct Rect {
@@ -81,10 +80,10 @@ public static class Screen {
 }
 
 public enum KeyCode { UpArrow, DownArrow, RightArrow, LeftArrow }
-public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+public enum TouchPhase { Began, Moved, Ended, Canceled }
 public enum HideFlags { None, HideAndDontSave }
 public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-[Flags] public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32 }
+[Flags] public enum RigidbodyConstraints { FreezePositionX = 2, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32 }
 
 public struct Touch {
 	public int fingerId;
@@ -449,8 +448,7 @@ public static class Engine {
 	}
 
 	static List<MonoBehaviour> Live() {
-		return scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>())
-			.Where(b => b.enabled && b.gameObject.activeInHierarchy && !b.destroyed).ToList();
+		return scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
 	}
 	static void Each(string method) {
 		foreach (var b in Live()) if (b.enabled && b.gameObject.activeInHierarchy && !b.destroyed) b.Call(method, null);
