@@ -88,9 +88,10 @@ public static class Example {
 			Console.WriteLine(shown == null ? "no object " + rest : Show(shown));
 			break;
 		case "screen":
-			foreach (var el in Engine.scene.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<GUIElement>()).Where(el => el != null && el.enabled))
-				if (OnScreen(el.GetScreenRect()) || el is GUIText && OnScreen(new Rect(el.GetScreenRect().x, el.GetScreenRect().y, 1, 1)))
-					Console.WriteLine(el.name + ": " + el);
+			foreach (var el in Engine.scene.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<GUIElement>()).Where(el => el != null && el.enabled)) {
+				Rect at = el.GetScreenRect();
+				if (OnScreen(el is GUIText ? new Rect(at.x, at.y, 1, 1) : at)) Console.WriteLine(el.name + ": " + el);
+			}
 			foreach (var label in GUI.labels) Console.WriteLine("label " + label);
 			break;
 		case "prefs":
