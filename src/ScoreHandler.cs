@@ -463,7 +463,6 @@ public class ScoreHandler : MonoBehaviour {
 			// The time bonus is seconds played times a random 10 to 19 (the int Range excludes its
 			// maximum), e.g. 60 s × 15 = 900.
 			timescore = ttime * UnityEngine.Random.Range(10, 20);
-			totalscore += coins;
 			// The running total is rebuilt from the stored value plus this run's coins, then
 			// written back, so it grows across runs.
 			totalscore = PlayerPrefs.GetInt("TotalScore", totalscore) + coins;

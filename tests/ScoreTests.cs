@@ -55,8 +55,8 @@ public class ScoreTests {
 		Assert.True(Play.OnScreen("runagain") && Play.OnScreen("shome"));
 		Assert.Equal("500", Play.Get<GUIText>("hscore").text);
 		Assert.Equal("5", Play.Get<GUIText>("coins").text);
-		int total = PlayerPrefs.GetInt("TotalScore");
-		Assert.True(total >= 5);
+		Assert.Equal(5, PlayerPrefs.GetInt("TotalScore"));
+		Assert.Equal("5", Play.Get<GUIText>("totalscore").text);
 		Play.Do("wait 0.5");
 		Assert.True(Play.Printed("page LEVELFAIL"));
 
@@ -64,7 +64,7 @@ public class ScoreTests {
 		GameOver(100, 3);
 		Assert.Equal(500, PlayerPrefs.GetInt("Highscore"));
 		Assert.False(Play.Printed("submit score 100"));
-		Assert.Equal(total + 3, PlayerPrefs.GetInt("TotalScore"));
+		Assert.Equal(8, PlayerPrefs.GetInt("TotalScore"));
 
 		Play.Do("send ScoreHandler AddLife");
 		Assert.Equal(4, PlayerPrefs.GetInt("TotalLives"));
