@@ -102,11 +102,11 @@ public class CPlayer : MonoBehaviour
 			}
 			
 			
-			// Gravity and Move run only while grounded, so nothing is applied in the air.
-			moveDirection.y -= gravity * Time.deltaTime;
-			controller.Move(moveDirection * Time.deltaTime);
-			
 		}
+		
+		// Gravity and Move run every frame, so a jump rises and falls back in the air.
+		moveDirection.y -= gravity * Time.deltaTime;
+		controller.Move(moveDirection * Time.deltaTime);
 		
 			
 	}
@@ -120,7 +120,8 @@ public class CPlayer : MonoBehaviour
 		holdermove = true;
 		
 		
-			
+		// A second PlayerMove restarts the one Timer rather than stacking another.
+		CancelInvoke("Timer");
 		InvokeRepeating("Timer", 1, 1);
 		
 			

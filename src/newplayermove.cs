@@ -33,7 +33,7 @@ public class newplayermove : MonoBehaviour {
 		holder = GameObject.Find("Holder");
 	}
 	
-	void FixedUpdate(){
+	void Update(){
 		if(holdermove){
 			holder.transform.Translate(0, 0, speed * Time.deltaTime);
 		}
@@ -64,7 +64,7 @@ public class newplayermove : MonoBehaviour {
 			moveDirection = transform.TransformDirection(moveDirection);
 			moveDirection *= speed;
 			transform.Translate(Input.GetAxis("Horizontal") * speed * Time.deltaTime,0,0);
-			// This is started every airborne step, but RigidbodyDisable clears rigidactive before
+			// This is started every airborne frame, but RigidbodyDisable clears rigidactive before
 			// waiting, so only the first start does anything until AddRigidbody sets it again.
 			StartCoroutine("RigidbodyDisable");
 		}
@@ -114,7 +114,8 @@ public class newplayermove : MonoBehaviour {
 	}		
 	}
 /// <summary>
-/// Gravity is switched off at once, and the body is destroyed 2 s later.
+/// Gravity is switched off at once, and the body is destroyed 2 s later unless AddRigidbody stops this
+/// on landing.
 /// </summary>
 IEnumerator RigidbodyDisable(){
 	if(rigidactive == true){
@@ -126,14 +127,18 @@ IEnumerator RigidbodyDisable(){
 }
 /// <summary>
 /// rigidactive is set true straight after adding, so at most one Rigidbody is added per removal.
+/// A body that RigidbodyDisable has not destroyed yet is kept, with its gravity back on.
 /// </summary>
 void AddRigidbody(){
 	if(rigidactive == false){
-		gameObject.AddComponent<Rigidbody>();
+		StopCoroutine("RigidbodyDisable");
+		if(rigidbody == null)
+			gameObject.AddComponent<Rigidbody>();
 		rigidactive = true;
+		rigidbody.useGravity = true;
 		rigidbody.constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
 		rigidbody.freezeRotation = true;
-		rigidbody.constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ;
+		rigidbody.constraints |= RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ;
 	}
 }
 /// <summary>

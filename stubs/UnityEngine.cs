@@ -172,7 +172,9 @@ public sealed class GameObject : Object {
 
 	public T GetComponent<T>() where T : Component { return components.OfType<T>().FirstOrDefault(); }
 	public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+	// An object holds one Rigidbody: the engine refuses a second with an error.
 	public Component AddComponent(Type type) {
+		if (type == typeof(Rigidbody) && rigidbody) { Debug.LogError("The object " + name + " already contains the same component Rigidbody"); return null; }
 		var c = (Component)Activator.CreateInstance(type);
 		c.gameObject = this;
 		components.Add(c);
@@ -260,7 +262,7 @@ public class Behaviour : Component {
 }
 
 public class MonoBehaviour : Behaviour {
-	class Routine { public IEnumerator e; public double wake; public int frame; }
+	class Routine { public IEnumerator e; public string name; public double wake; public int frame; }
 	class Invocation { public string method; public double at; public float rate; }
 	[NonSerialized] internal bool started;
 	[NonSerialized] List<Routine> routines = new List<Routine>();
@@ -290,11 +292,14 @@ public class MonoBehaviour : Behaviour {
 
 	public static void print(object message) { Debug.Log(message); }
 
-	public void StartCoroutine(string methodName) { StartCoroutine((IEnumerator)Method(methodName).Invoke(this, null)); }
-	public void StartCoroutine(IEnumerator routine) {
-		var r = new Routine { e = routine };
+	public void StartCoroutine(string methodName) { StartCoroutine((IEnumerator)Method(methodName).Invoke(this, null), methodName); }
+	public void StartCoroutine(IEnumerator routine) { StartCoroutine(routine, null); }
+	void StartCoroutine(IEnumerator routine, string name) {
+		var r = new Routine { e = routine, name = name };
 		if (Step(r)) routines.Add(r);
 	}
+	// Stops the coroutines that StartCoroutine started by that name.
+	public void StopCoroutine(string methodName) { routines.RemoveAll(r => r.name == methodName); }
 	bool Step(Routine r) {
 		if (!r.e.MoveNext()) return false;
 		var wait = r.e.Current as WaitForSeconds;

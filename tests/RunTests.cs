@@ -119,7 +119,33 @@ public class RunTests {
 		Play.Do("axis Horizontal 0", "set player1 inair false", "wait 0.1");
 		var body = Play.Get<Rigidbody>("player1");
 		Assert.NotNull(body);
-		Assert.Equal(RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ, body.constraints);
+		Assert.Equal(RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ, body.constraints);
+
+		// Landing before the body is destroyed keeps it, and a later jump still has it.
+		Play.Do("set player1 inair true", "wait 0.5", "set player1 inair false", "wait 2", "key up");
+		Assert.True(Play.Get<Rigidbody>("player1").useGravity);
+		Assert.True(Play.Get<Rigidbody>("player1").velocity.y > 0);
+		Assert.False(Play.Printed("Error"));
+	}
+
+	[Fact]
+	public void OlderPlayerFallsAfterItsJumpAndKeepsOneTimer() {
+		Play.Level("game");
+		var robot = new GameObject("robot");
+		robot.AddComponent<Animation>();
+		var controller = robot.AddComponent<CharacterController>();
+		var player = robot.AddComponent<CPlayer>();
+		player.holder = new GameObject("robot holder");
+		controller.isGrounded = true;
+		Play.Do("send robot PlayerMove", "send robot PlayerMove", "wait 0.1", "key left");
+		controller.isGrounded = false;
+		float y = Play.At("robot").y;
+		Play.Do("wait 0.2");
+		Assert.True(Play.At("robot").y > y);
+		Play.Do("wait 1");
+		Assert.True(Play.At("robot").y < y);
+		Play.Do("wait 2.2");
+		Assert.Equal(3, player.time);
 	}
 
 	[Fact]
