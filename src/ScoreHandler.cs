@@ -140,7 +140,7 @@ public class ScoreHandler : MonoBehaviour {
 		lives = PlayerPrefs.GetInt("TotalLives", lives);
 		livescount.guiText.text = lives.ToString();
 		// Text size follows screen height, e.g. 1080 / 20 = 54.
-		livescount.guiText.fontSize = (int)(Screen.height/20);
+		livescount.guiText.fontSize = Screen.height/20;
 		
 		
 		Debug.Log(PlayerPrefs.GetInt("TotalScore", totalscore));
@@ -194,7 +194,7 @@ public class ScoreHandler : MonoBehaviour {
 				lives -= 1;
 				PlayerPrefs.SetInt("TotalLives", lives);
 				livescount.guiText.text = lives.ToString();
-				livescount.guiText.fontSize = (int)(Screen.height/20);
+				livescount.guiText.fontSize = Screen.height/20;
 				SaveBack();
 				time = 3;
 				// The countdown is stopped here. Without this, it would keep ticking and call
@@ -385,8 +385,8 @@ public class ScoreHandler : MonoBehaviour {
 		
 		
 		tscorei.guiText.text = score.ToString();
-		tscorei.guiText.fontSize = (int)(Screen.height /25);
-		ttimei.guiText.fontSize = (int)(Screen.height /25);
+		tscorei.guiText.fontSize = Screen.height /25;
+		ttimei.guiText.fontSize = Screen.height /25;
 		ttime = 0;
 		InvokeRepeating("Timer", 1.0f, 1.0f);
 	}
@@ -410,8 +410,8 @@ public class ScoreHandler : MonoBehaviour {
 		
 		
 		tscorei.guiText.text = score.ToString();
-		tscorei.guiText.fontSize = (int)(Screen.height /25);
-		ttimei.guiText.fontSize = (int)(Screen.height /25);
+		tscorei.guiText.fontSize = Screen.height /25;
+		ttimei.guiText.fontSize = Screen.height /25;
 		}
 	
 	private void Timer()
@@ -542,19 +542,19 @@ public class ScoreHandler : MonoBehaviour {
 		iTween.MoveTo(ingamepause.gameObject, iTween.Hash("y",1.5, "time",0.1, "easeType", iTween.EaseType.easeOutBack));
 		
 		timebonus.guiText.text = timescore.ToString();
-		timebonus.guiText.fontSize = (int)(Screen.height /30);
+		timebonus.guiText.fontSize = Screen.height /30;
 		
 		coinscore.guiText.text = coins.ToString();
-		coinscore.guiText.fontSize = (int)(Screen.height /30);
+		coinscore.guiText.fontSize = Screen.height /30;
 		
 		hscore.guiText.text = PlayerPrefs.GetInt("Highscore", highscore).ToString();
-		hscore.guiText.fontSize = (int)(Screen.height /30);
+		hscore.guiText.fontSize = Screen.height /30;
 		
 		tscore.guiText.text = score.ToString();
-		tscore.guiText.fontSize = (int)(Screen.height /30);
+		tscore.guiText.fontSize = Screen.height /30;
 		
 		totscore.guiText.text = PlayerPrefs.GetInt("TotalScore", totalscore).ToString();
-		totscore.guiText.fontSize = (int)(Screen.height /30);
+		totscore.guiText.fontSize = Screen.height /30;
 		
 		// The popup comes at 2.5 s, after the last panel tween (delay 2.1) has started.
 		Invoke("AddDelay",2.5f);
@@ -662,7 +662,7 @@ public class ScoreHandler : MonoBehaviour {
 	void CheckTimer()
 	{
 		timecount.guiText.text = time.ToString();
-		timecount.guiText.fontSize = (int)(Screen.height/20);
+		timecount.guiText.fontSize = Screen.height/20;
 		// The decrement happens inside the test, so the number shown is always the value before
 		// this tick.
 		if ((time -= 1) <= -1)
@@ -685,7 +685,7 @@ public class ScoreHandler : MonoBehaviour {
 	{
 		lives += 1;
 		livescount.guiText.text = lives.ToString();
-		livescount.guiText.fontSize = (int)(Screen.height/20);
+		livescount.guiText.fontSize = Screen.height/20;
 		PlayerPrefs.SetInt("TotalLives", lives);
 	}
 	

@@ -22,7 +22,7 @@ public class menuscene : MonoBehaviour {
 		
 		backg= GameObject.Find("backg").guiTexture;
 		StartCoroutine("Check1");
-		iTween.FadeTo(((GUITexture)backg).gameObject, iTween.Hash("alpha",1, 
+		iTween.FadeTo(backg.gameObject, iTween.Hash("alpha",1, 
 
 				"delay",.5f));
 
@@ -30,12 +30,12 @@ public class menuscene : MonoBehaviour {
 	
 
 	void Update () {
-		if(this.test)
+		if(test)
 				bloom.transform.Translate(Time.time*1,0,0);
 		if(bloom2.gameObject.active)
 			bloom2.transform.Translate(Time.time*1,0,0);
 		if(Input.GetMouseButtonDown(0)){
-			if(((GUIElement)tap).GetScreenRect().Contains(Input.mousePosition)){
+			if(tap.GetScreenRect().Contains(Input.mousePosition)){
 				StartCoroutine("Check");
 
 
@@ -52,17 +52,17 @@ public class menuscene : MonoBehaviour {
 		
 		// Insets are centred on the object, so offset by half the screen; 800x480 gives
 		// (-400,-240,800,480). Reapplied each OnGUI.
-		backg.pixelInset=new Rect(0-(Screen.width/2),0-(Screen.height/2),Screen.width,Screen.height);
+		backg.pixelInset=new Rect(-Screen.width/2,-Screen.height/2,Screen.width,Screen.height);
 	}
 
 
 	IEnumerator Check(){
-		iTween.FadeTo(((GUITexture)backg).gameObject, iTween.Hash("alpha", 0));
-		iTween.FadeTo(((GUITexture)tap).gameObject, iTween.Hash("alpha", 0));
+		iTween.FadeTo(backg.gameObject, iTween.Hash("alpha", 0));
+		iTween.FadeTo(tap.gameObject, iTween.Hash("alpha", 0));
 		bloom2.gameObject.active=true;
-		this.loading.guiText.enabled=true;
+		loading.guiText.enabled=true;
 		// Scales with screen height; 480 px gives 19, truncated from 19.2.
-		this.loading.guiText.fontSize=(int)((Screen.height/25f));
+		loading.guiText.fontSize=(int)(Screen.height/25f);
 		StartCoroutine("Loading");
 		yield return new WaitForSeconds(.5f);
 		audio.clip =t2;
@@ -73,7 +73,7 @@ public class menuscene : MonoBehaviour {
 	IEnumerator Check1(){
 		// Bloom sweep starts 0.1 s after the menu opens.
 		yield return new WaitForSeconds(.1f);
-		this.test=true;
+		test=true;
 		bloom.gameObject.SetActive(true);
 	}
 
