@@ -233,7 +233,6 @@ public class ScoreHandler : MonoBehaviour {
 				
 				ScoreGoBack();
 				player = GameObject.FindWithTag("Player");
-				GameObject Menu = GameObject.Find("Menu");
 				Menu.gameObject.SendMessage("UpgradeFadeIn");
 				Menu.gameObject.SendMessage("RestartPlayer1");
 				
