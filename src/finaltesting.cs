@@ -38,10 +38,10 @@ public class finaltesting : MonoBehaviour {
 				player.gameObject.SendMessage("SwipeDown");
 			}
 			if (Input.GetKeyDown(KeyCode.LeftArrow)) {
-				Check1();
+				TurnLeft();
 			}
 			if (Input.GetKeyDown(KeyCode.RightArrow)) {
-				Check2();
+				TurnRight();
 			}
 			
 			if(MessageTarget == null)
@@ -68,11 +68,11 @@ public class finaltesting : MonoBehaviour {
 						// vertical.
 						if(Mathf.Abs((TouchPos - StartPos).x) > Mathf.Abs((TouchPos - StartPos).y)) {
 							if(sendRightMessage && (TouchPos - StartPos).x > 0.0f) {
-								Check2();
+								TurnRight();
 							}
 							
 							else if(sendLeftMessage && (TouchPos - StartPos).x < 0.0f) {
-								Check1();
+								TurnLeft();
 							}
 						}
 						
@@ -100,10 +100,10 @@ public class finaltesting : MonoBehaviour {
 	
 
 	/// <summary>
-	/// pos 1, 2 and 3 map to z angles 0, -90 and 90. Check1 steps 1 to 2 or 3 to 1; from 2 it only
+	/// pos 1, 2 and 3 map to z angles 0, -90 and 90. TurnLeft steps 1 to 2 or 3 to 1; from 2 it only
 	/// sends the message.
 	/// </summary>
-	void Check1(){
+	void TurnLeft(){
 		
 		player.gameObject.SendMessage("SwipeLeft");
 		
@@ -124,7 +124,7 @@ public class finaltesting : MonoBehaviour {
 	/// <summary>
 	/// Steps 1 to 3 or 2 to 1; from 3 it only sends the message.
 	/// </summary>
-	void Check2(){
+	void TurnRight(){
 		
 		player.gameObject.SendMessage("SwipeLeft");
 		

@@ -39,10 +39,10 @@ public class holderwithwater : MonoBehaviour {
 			player.gameObject.SendMessage("SwipeDown");
 		}
 		if(Input.GetKeyDown(KeyCode.LeftArrow)){
-			Check1();
+			TurnLeft();
 		}
 		if(Input.GetKeyDown(KeyCode.RightArrow)){
-			Check2();
+			TurnRight();
 		}
 					if (MessageTarget == null)	MessageTarget = gameObject;
 	
@@ -64,9 +64,9 @@ public class holderwithwater : MonoBehaviour {
 
                     if (Mathf.Abs(PosDelta.x) > Mathf.Abs(PosDelta.y)){   //Horizontal swipe
                         if (sendRightMessage && PosDelta.x > 0)
-                            Check2();
+                            TurnRight();
                         else if (sendLeftMessage && PosDelta.x < 0)
-                            Check1();
+                            TurnLeft();
                     }
                     else{      //Vertical swipe
                         if (sendUpMessage && PosDelta.y > 0)
@@ -89,7 +89,7 @@ public class holderwithwater : MonoBehaviour {
 	/// pos 1 (z 0) goes to 2 (z -90), and pos 3 goes to 1. The ifs run in sequence, so swapping
 	/// them would carry pos 3 through 1 to 2 in one press.
 	/// </summary>
-	void Check1(){
+	void TurnLeft(){
 		if(tunnel == true){
 			player.gameObject.SendMessage("SwipeLeft");
 			if(pos == 1){
@@ -107,9 +107,9 @@ public class holderwithwater : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Mirror of Check1. pos 1 goes to 3 (z 90), and pos 2 goes to 1.
+	/// Mirror of TurnLeft. pos 1 goes to 3 (z 90), and pos 2 goes to 1.
 	/// </summary>
-	void Check2(){
+	void TurnRight(){
 		if(tunnel == true){
 			player.gameObject.SendMessage("SwipeLeft");
 			if(pos == 1){

@@ -90,7 +90,7 @@ public class newholder : MonoBehaviour
            if (Input.GetKeyDown(KeyCode.LeftArrow))
            {
 
-               Check1();
+               TurnLeft();
 
 
            }
@@ -100,7 +100,7 @@ public class newholder : MonoBehaviour
            if (Input.GetKeyDown(KeyCode.RightArrow))
            {
 
-               Check2();
+               TurnRight();
 
            }
 
@@ -167,7 +167,7 @@ public class newholder : MonoBehaviour
                            if (sendRightMessage && dPos.x > 0)
                            {
 
-                               Check2();
+                               TurnRight();
 
 
                            }
@@ -176,7 +176,7 @@ public class newholder : MonoBehaviour
                                if (sendLeftMessage && dPos.x < 0)
                                {
 
-                                   Check1();
+                                   TurnLeft();
 
 
 
@@ -245,7 +245,7 @@ public class newholder : MonoBehaviour
    /// <summary>
    /// Rotate left: face 1 goes to 2 and 3 goes back to 1; on face 2 the holder does not rotate.
    /// </summary>
-   void Check1()
+   void TurnLeft()
    {
 
 
@@ -296,10 +296,10 @@ public class newholder : MonoBehaviour
 
 
    /// <summary>
-   /// Rotate right, mirroring Check1: face 1 goes to 3 and 2 goes back to 1; on face 3 nothing
+   /// Rotate right, mirroring TurnLeft: face 1 goes to 3 and 2 goes back to 1; on face 3 nothing
    /// turns.
    /// </summary>
-   void Check2()
+   void TurnRight()
    {
 
 
