@@ -209,7 +209,7 @@ public class ScoreHandler : MonoBehaviour {
 			if (pausei.GetScreenRect().Contains(Input.mousePosition))
 			{
 				DummyBackInGame();
-				// Slides the pause menu in over 0.1 s. Test then freezes time once it has arrived.
+				// Slides the pause menu in over 0.1 s. FreezeTime then stops time once it has arrived.
 				iTween.MoveTo(pausebg.gameObject, iTween.Hash("x", 0.12, "time",0.1, "easeType", iTween.EaseType.easeOutBack));
 				iTween.MoveTo(pmore.gameObject, iTween.Hash("x", 0.27, "time",0.1, "easeType", iTween.EaseType.easeOutBack));
 				iTween.MoveTo(resume.gameObject, iTween.Hash("x", 0.27, "time",0.1, "easeType", iTween.EaseType.easeOutBack));
@@ -218,7 +218,7 @@ public class ScoreHandler : MonoBehaviour {
 				// The in-game pause button moves off after a one-second delay. Time will be frozen
 				// by then.
 				iTween.MoveTo(ingamepause.gameObject, iTween.Hash("y", 1.5, "delay",1.0, "easeType", iTween.EaseType.easeOutBack));
-				StartCoroutine("Test");
+				StartCoroutine("FreezeTime");
 			}
 			
 			// Restarting goes back to the in-game page. It reaches Menu and the player by
@@ -262,7 +262,7 @@ public class ScoreHandler : MonoBehaviour {
 			iTween.MoveTo(resume.gameObject, iTween.Hash("x", 0.27, "time",0.1, "easeType", iTween.EaseType.easeOutBack));
 			iTween.MoveTo(phome.gameObject, iTween.Hash("x", 0.27, "time",0.1, "easeType", iTween.EaseType.easeOutBack));
 			iTween.MoveTo(ingamepause.gameObject, iTween.Hash("y", 1.5, "delay",1.0, "easeType", iTween.EaseType.easeOutBack));
-			StartCoroutine("Test");
+			StartCoroutine("FreezeTime");
 			
 			}
 			
@@ -329,7 +329,7 @@ public class ScoreHandler : MonoBehaviour {
 	/// Waits 0.1 s so the 0.1 s pause-panel tweens can finish before time stops. iTween and
 	/// WaitForSeconds both run on scaled time, so freezing first would leave the panel half-way in.
 	/// </summary>
-	private IEnumerator Test()
+	private IEnumerator FreezeTime()
 	{
 	yield return new WaitForSeconds(0.1f);
 	// Only resume and phome set timeScale back to 1, so both exits from the pause panel have to do

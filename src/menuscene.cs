@@ -21,7 +21,7 @@ public class menuscene : MonoBehaviour {
 		tap =GUIUtils.FindAndFit("tap");
 		
 		backg= GameObject.Find("backg").guiTexture;
-		StartCoroutine("Check1");
+		StartCoroutine("StartBloom");
 		iTween.FadeTo(backg.gameObject, iTween.Hash("alpha",1, 
 
 				"delay",.5f));
@@ -36,7 +36,7 @@ public class menuscene : MonoBehaviour {
 			bloom2.transform.Translate(Time.time*1,0,0);
 		if(Input.GetMouseButtonDown(0)){
 			if(tap.GetScreenRect().Contains(Input.mousePosition)){
-				StartCoroutine("Check");
+				StartCoroutine("StartGame");
 
 
 			}
@@ -56,7 +56,7 @@ public class menuscene : MonoBehaviour {
 	}
 
 
-	IEnumerator Check(){
+	IEnumerator StartGame(){
 		iTween.FadeTo(backg.gameObject, iTween.Hash("alpha", 0));
 		iTween.FadeTo(tap.gameObject, iTween.Hash("alpha", 0));
 		bloom2.gameObject.active=true;
@@ -70,7 +70,7 @@ public class menuscene : MonoBehaviour {
 		Application.LoadLevel(level);
 	}
 
-	IEnumerator Check1(){
+	IEnumerator StartBloom(){
 		// Bloom sweep starts 0.1 s after the menu opens.
 		yield return new WaitForSeconds(.1f);
 		test=true;
