@@ -144,13 +144,13 @@ public class CPlayer : MonoBehaviour
 				Debug.Log("triggereed");
 				
 				
-				int Randommin = UnityEngine.Random.Range(0,3);
+				int i = UnityEngine.Random.Range(0,3);
 				
 				// The new segment goes 69 units back along z from the trigger's parent and is
 				// parented to the holder, so it moves with it.
-				GameObject 	delement = Instantiate(t1[(Randommin)].gameObject, other.transform.parent.position-new Vector3(0,0,69), other.transform.parent.rotation) as GameObject;
+				GameObject 	clone = Instantiate(t1[i].gameObject, other.transform.parent.position-new Vector3(0,0,69), other.transform.parent.rotation) as GameObject;
 				
-				delement.transform.parent = holder.transform;
+				clone.transform.parent = holder.transform;
 		
 		
 			}
@@ -163,11 +163,11 @@ public class CPlayer : MonoBehaviour
 				
 				Debug.Log("triggereed");
 				
-				int Randommin = UnityEngine.Random.Range(0,3);
+				int i = UnityEngine.Random.Range(0,3);
 				
-				GameObject 	delement = Instantiate(t2[(Randommin)].gameObject, other.transform.parent.position-new Vector3(0,0,69), other.transform.parent.rotation) as GameObject;
+				GameObject 	clone = Instantiate(t2[i].gameObject, other.transform.parent.position-new Vector3(0,0,69), other.transform.parent.rotation) as GameObject;
 				
-				delement.transform.parent = holder.transform;
+				clone.transform.parent = holder.transform;
 		
 				
 				
